@@ -1,0 +1,197 @@
+using System;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using DAL.TestDB;
+using System.Data;
+using System.Collections.Generic;
+using UTILS.TestDB;
+
+namespace DAL.TestDBTest
+{
+    /// <summary>
+    ///This is a test class for TestDBFacadeTest and is intended
+    ///to contain all TestDBFacadeTest Unit Tests
+    ///</summary>
+    [TestClass()]
+    public class TestDBFacadeTest
+    {
+
+
+        private TestContext testContextInstance;
+
+        /// <summary>
+        /// Every test connects to this live server and database, so the tests need it to be
+        /// reachable and writable.
+        /// </summary>
+        string _DatabaseServerName = "sqlhost.example";
+        string _DatabaseName = "TestDB";
+
+        public TestDBFacadeTest()
+        {
+        }
+
+        /// <summary>
+        ///Gets or sets the test context which provides
+        ///information about and functionality for the current test run.
+        ///</summary>
+        public TestContext TestContext
+        {
+            get
+            {
+                return testContextInstance;
+            }
+            set
+            {
+                testContextInstance = value;
+            }
+        }
+
+        #region USR_USER CRUD Test
+
+        [TestMethod()]
+        public void USR_USERCRUD()
+        {
+            // The facade writes into this through ref, and it can be read in the debugger when an
+            // assert fails.
+            string ErrorMessage = "";
+
+            TestDBFacade facade = new TestDBFacade(_DatabaseServerName, _DatabaseName);
+            USR_USERInfo.TableStructure info1 = new USR_USERInfo.TableStructure();
+            info1.USER_NAME = "USER_NAME";
+            info1.EMAIL = "EMAIL";
+            info1.ACTIVE = true;
+            info1.ENTRY_DATE = DateTime.Now;
+            Assert.IsTrue(facade.USR_USERInsertRecord(info1, ref ErrorMessage));
+            int iREC_KEY = 0;
+            // This inserts a second user row with the same values, so each run leaves the row from
+            // the line above behind and only the second row is deleted later.
+            iREC_KEY = facade.USR_USERInsertAndReadRecord(info1, ref ErrorMessage);
+            Assert.IsTrue(iREC_KEY > 0);
+            // The key must be set before GetRecord, because the read is done by USER_ID and
+            // overwrites info1 in place through the ref argument.
+            info1.USER_ID = iREC_KEY;
+            Assert.IsTrue(facade.USR_USERGetRecord(ref info1, ref ErrorMessage));
+            Assert.IsTrue(info1.USER_NAME == "USER_NAME");
+            info1.USER_NAME = "USER_NAME2";
+            Assert.IsTrue(facade.USR_USERUpdateRecord(info1, ref ErrorMessage));
+
+            // Clearing the name before reading back means the next assert can only pass if
+            // GetRecord overwrote info1 with the stored value.
+            info1.USER_NAME = "";
+            Assert.IsTrue(facade.USR_USERGetRecord(ref info1, ref ErrorMessage));
+            Assert.IsTrue(info1.USER_NAME == "USER_NAME2");
+
+            List<USR_USER> listInfo = facade.USR_USERList();
+            Assert.IsTrue(listInfo.Count > 0);
+            List<USR_USERInfo.TableStructure> listInfo2 = facade.USR_USERInfoList();
+            Assert.IsTrue(listInfo2.Count > 0);
+
+            // Only the row whose key came back from InsertAndReadRecord is removed here.
+            Assert.IsTrue(facade.USR_USERDeleteRecord(info1.USER_ID, ref ErrorMessage));
+
+            DataSet DS = new DataSet();
+            DS = facade.USR_USERGetDS();
+            // This runs after the delete, so it only passes while rows left by earlier inserts,
+            // including the first insert of each run, remain in the table.
+            Assert.IsTrue(DS.Tables[0].Rows.Count > 0);
+        }
+
+        /// <summary>
+        /// A test for USR_USERInfo TableStructure
+        ///</summary>
+        [TestMethod()]
+        public void USR_USERInfoTableStructure()
+        {
+            string ErrorMessage = "";
+
+            TestDBFacade facade = new TestDBFacade(_DatabaseServerName, _DatabaseName);
+            USR_USERInfo.TableStructure info1 = new USR_USERInfo.TableStructure();
+            USR_USER linqInfo = new USR_USER();
+            // Both directions are checked, since a member present in only one of the two types
+            // would be missed by a one-way comparison.
+            Assert.IsTrue(facade.CompareTableStructureToLinq(info1, linqInfo, ref ErrorMessage));
+            Assert.IsTrue(facade.CompareLinqToTableStructure(linqInfo, info1, ref ErrorMessage));
+        }
+
+        #endregion USR_USER
+
+
+        #region USR_USER_GROUP CRUD Test
+
+        [TestMethod()]
+        public void USR_USER_GROUPCRUD()
+        {
+            string ErrorMessage = "";
+
+            TestDBFacade facade = new TestDBFacade(_DatabaseServerName, _DatabaseName);
+            USR_USER_GROUPInfo.TableStructure info1 = new USR_USER_GROUPInfo.TableStructure();
+            info1.USER_GROUP = "USER_GROUP";
+            Assert.IsTrue(facade.USR_USER_GROUPInsertRecord(info1, ref ErrorMessage));
+            int iREC_KEY = 0;
+            // As with users, the group is inserted twice and only this second row is deleted, so
+            // one group row stays behind after every run.
+            iREC_KEY = facade.USR_USER_GROUPInsertAndReadRecord(info1, ref ErrorMessage);
+            Assert.IsTrue(iREC_KEY > 0);
+            info1.USER_GROUP_ID = iREC_KEY;
+            Assert.IsTrue(facade.USR_USER_GROUPGetRecord(ref info1, ref ErrorMessage));
+            Assert.IsTrue(info1.USER_GROUP == "USER_GROUP");
+            info1.USER_GROUP = "USER_GROUP2";
+            Assert.IsTrue(facade.USR_USER_GROUPUpdateRecord(info1, ref ErrorMessage));
+
+            info1.USER_GROUP = "";
+            Assert.IsTrue(facade.USR_USER_GROUPGetRecord(ref info1, ref ErrorMessage));
+            Assert.IsTrue(info1.USER_GROUP == "USER_GROUP2");
+
+            List<USR_USER_GROUP> listInfo = facade.USR_USER_GROUPList();
+            Assert.IsTrue(listInfo.Count > 0);
+            List<USR_USER_GROUPInfo.TableStructure> listInfo2 = facade.USR_USER_GROUPInfoList();
+            Assert.IsTrue(listInfo2.Count > 0);
+
+            Assert.IsTrue(facade.USR_USER_GROUPDeleteRecord(info1.USER_GROUP_ID, ref ErrorMessage));
+
+            DataSet DS = new DataSet();
+            DS = facade.USR_USER_GROUPGetDS();
+            // Passes only while some group row survives the delete above, such as the one from the
+            // first insert.
+            Assert.IsTrue(DS.Tables[0].Rows.Count > 0);
+        }
+
+        /// <summary>
+        /// A test for USR_USER_GROUPInfo TableStructure
+        ///</summary>
+        [TestMethod()]
+        public void USR_USER_GROUPInfoTableStructure()
+        {
+            string ErrorMessage = "";
+
+            TestDBFacade facade = new TestDBFacade(_DatabaseServerName, _DatabaseName);
+            USR_USER_GROUPInfo.TableStructure info1 = new USR_USER_GROUPInfo.TableStructure();
+            USR_USER_GROUP linqInfo = new USR_USER_GROUP();
+            Assert.IsTrue(facade.CompareTableStructureToLinq(info1, linqInfo, ref ErrorMessage));
+            Assert.IsTrue(facade.CompareLinqToTableStructure(linqInfo, info1, ref ErrorMessage));
+        }
+
+        #endregion
+
+        [TestMethod()]
+        public void Reflection()
+        {
+            string ErrorMessage = "";
+
+            TestDBFacade facade = new TestDBFacade(_DatabaseServerName, _DatabaseName);
+            USR_USERInfo.TableStructure info1 = new USR_USERInfo.TableStructure();
+            info1.USER_NAME = "USER_NAME";
+            info1.EMAIL = "EMAIL";
+
+            USR_USERInfo.TableStructure info2 = new USR_USERInfo.TableStructure();
+            info2.USER_NAME = "USER_NAME2";
+            info2.EMAIL = "EMAIL";
+
+            // ConvertInfoToInfo is called with info1 first and info2 second, yet the assert
+            // expects info1 to end up with info2's USER_NAME, so the copy runs from the second
+            // argument into the first. EMAIL is the same in both and proves nothing.
+            Assert.IsTrue(facade.ConvertInfoToInfo(info1, info2, ref ErrorMessage));
+            Assert.IsTrue(info1.USER_NAME == info2.USER_NAME);
+        }
+
+    }
+}
