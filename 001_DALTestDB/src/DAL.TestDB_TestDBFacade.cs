@@ -212,6 +212,29 @@ namespace DAL.TestDB
             return Myds;
         }
 
+        /// <summary>
+        /// One row per USR_USER_TO_USER_GROUP link, joined to its user and its group. Exceptions
+        /// propagate, as in the other lists.
+        /// </summary>
+        public List<UTILS.TestDB.USR_USERInfo.JoinedToUSR_USER_GROUP> JoinedToUSR_USER_GROUPList()
+        {
+            TestDB_UsrTablesDataContext TestDB = new TestDB_UsrTablesDataContext();
+            TestDB.Connection.ConnectionString = LinqConnectionStr;
+            List<UTILS.TestDB.USR_USERInfo.JoinedToUSR_USER_GROUP> JoinedList = (from Something in TestDB.USR_USER_TO_USER_GROUPs
+                                                                                   join User in TestDB.USR_USERs on Something.USER_ID equals (int?)User.USER_ID
+                                                                                   join Group in TestDB.USR_USER_GROUPs on Something.USER_GROUP_ID equals (int?)Group.USER_GROUP_ID
+                                                                                   select new UTILS.TestDB.USR_USERInfo.JoinedToUSR_USER_GROUP
+                                                                                   {
+                                                                                       USER_ID = User.USER_ID,
+                                                                                       USER_NAME = User.USER_NAME,
+                                                                                       EMAIL = User.EMAIL,
+                                                                                       USER_TO_USER_GROUP_ID = Something.USER_TO_USER_GROUP_ID,
+                                                                                       USER_GROUP_ID = Group.USER_GROUP_ID,
+                                                                                       USER_GROUP = Group.USER_GROUP
+                                                                                   }).ToList();
+            return JoinedList;
+        }
+
 
  
     //--------------------------------------------------

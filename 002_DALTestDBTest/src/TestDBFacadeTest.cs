@@ -20,9 +20,10 @@ namespace DAL.TestDBTest
 
         /// <summary>
         /// Every test connects to this live server and database, so the tests need it to be
-        /// reachable and writable.
+        /// reachable and writable. TESTDB_SERVER, which the SQL Server stand-in's run script
+        /// sets, names the server in place of the default.
         /// </summary>
-        string _DatabaseServerName = "sqlhost.example";
+        string _DatabaseServerName = Environment.GetEnvironmentVariable("TESTDB_SERVER") ?? "sqlhost.example";
         string _DatabaseName = "TestDB";
 
         public TestDBFacadeTest()

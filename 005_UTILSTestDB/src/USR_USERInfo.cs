@@ -1,6 +1,5 @@
 using System;
 using System.Data.SqlClient;
-using Microsoft.Practices.EnterpriseLibrary.Data;
 
 namespace UTILS.TestDB
 {
