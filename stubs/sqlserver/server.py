@@ -346,19 +346,17 @@ class Session(socketserver.BaseRequestHandler):
             if request == 5:
                 self.db.execute('BEGIN')
                 self.transactions += 1
-            descriptor = struct.pack('<Q', self.transactions)
-            if request == 5:
-                return token(0xE3, b'\x08\x08' + descriptor + b'\x00') + done()
-            if request == 7:
+            elif request == 7:
                 self.db.execute('COMMIT')
-                return token(0xE3, b'\x09\x00\x08' + descriptor) + done()
-            if request == 8:
-                if self.db.in_transaction:
-                    self.db.execute('ROLLBACK')
-                return token(0xE3, b'\x0a\x00\x08' + descriptor) + done()
-            return error('transaction request %d is not served' % request) + done(0x02)
+            elif request == 8 and self.db.in_transaction:
+                self.db.execute('ROLLBACK')
+            elif request != 8:
+                return error('transaction request %d is not served' % request) + done(0x02)
         except sqlite3.Error as e:
             return error(str(e)) + done(0x02)
+        descriptor = struct.pack('<Q', self.transactions)
+        change = {5: b'\x08\x08' + descriptor + b'\x00', 7: b'\x09\x00\x08' + descriptor, 8: b'\x0a\x00\x08' + descriptor}
+        return token(0xE3, change[request]) + done()
 
 
 class Server(socketserver.ThreadingTCPServer):
