@@ -134,7 +134,8 @@ def done(status=0, count=0, curcmd=0, code=0xFD):
 
 
 def error(message):
-    return token(0xAA, struct.pack('<iBB', 50000, 1, 16) + us_varchar(message.encode('utf-16-le'))
+    text = message.encode('utf-16-le')
+    return token(0xAA, struct.pack('<iBBH', 50000, 1, 16, len(text) // 2) + text
                  + b_varchar('sqlserver stand-in') + b_varchar('') + struct.pack('<i', 1))
 
 
