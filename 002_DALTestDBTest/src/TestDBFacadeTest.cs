@@ -4,6 +4,7 @@ using DAL.TestDB;
 using System.Data;
 using System.Collections.Generic;
 using UTILS.TestDB;
+using SOLTEDOR.BusinessLogic;
 
 namespace DAL.TestDBTest
 {
@@ -172,6 +173,164 @@ namespace DAL.TestDBTest
         }
 
         #endregion
+
+        #region USR_USER_TO_USER_GROUP CRUD Test
+
+        [TestMethod()]
+        public void USR_USER_TO_USER_GROUPCRUD()
+        {
+            string ErrorMessage = "";
+
+            TestDBFacade facade = new TestDBFacade(_DatabaseServerName, _DatabaseName);
+            int USER_ID = InsertUser(facade);
+            int USER_GROUP_ID = InsertGroup(facade, "USER_GROUP");
+            int USER_GROUP_ID2 = InsertGroup(facade, "USER_GROUP2");
+            USR_USER_TO_USER_GROUPInfo.TableStructure info1 = new USR_USER_TO_USER_GROUPInfo.TableStructure();
+            info1.USER_ID = USER_ID;
+            info1.USER_GROUP_ID = USER_GROUP_ID;
+            Assert.IsTrue(facade.USR_USER_TO_USER_GROUPInsertRecord(info1, ref ErrorMessage));
+            int iREC_KEY = facade.USR_USER_TO_USER_GROUPInsertAndReadRecord(info1, ref ErrorMessage);
+            Assert.IsTrue(iREC_KEY > 0);
+            info1.USER_TO_USER_GROUP_ID = iREC_KEY;
+            info1.USER_GROUP_ID = 0;
+            Assert.IsTrue(facade.USR_USER_TO_USER_GROUPGetRecord(ref info1, ref ErrorMessage));
+            Assert.IsTrue(info1.USER_ID == USER_ID && info1.USER_GROUP_ID == USER_GROUP_ID);
+            info1.USER_GROUP_ID = USER_GROUP_ID2;
+            Assert.IsTrue(facade.USR_USER_TO_USER_GROUPUpdateRecord(info1, ref ErrorMessage));
+
+            info1.USER_GROUP_ID = 0;
+            Assert.IsTrue(facade.USR_USER_TO_USER_GROUPGetRecord(ref info1, ref ErrorMessage));
+            Assert.IsTrue(info1.USER_GROUP_ID == USER_GROUP_ID2);
+
+            List<USR_USER_TO_USER_GROUP> listInfo = facade.USR_USER_TO_USER_GROUPList();
+            Assert.IsTrue(listInfo.Exists(Link => Link.USER_TO_USER_GROUP_ID == iREC_KEY));
+            List<USR_USER_TO_USER_GROUPInfo.TableStructure> listInfo2 = facade.USR_USER_TO_USER_GROUPInfoList();
+            Assert.IsTrue(listInfo2.Exists(Link => Link.USER_TO_USER_GROUP_ID == iREC_KEY));
+
+            Assert.IsTrue(facade.USR_USER_TO_USER_GROUPDeleteRecord(info1.USER_TO_USER_GROUP_ID, ref ErrorMessage));
+            Assert.IsFalse(facade.USR_USER_TO_USER_GROUPGetRecord(ref info1, ref ErrorMessage));
+
+            DataSet DS = facade.USR_USER_TO_USER_GROUPGetDS();
+            // The link from the first insert is still there.
+            Assert.IsTrue(DS.Tables[0].Rows.Count > 0);
+        }
+
+        /// <summary>
+        /// The window lists users with their groups through BusinessLogicFacade: one row per link.
+        /// </summary>
+        [TestMethod()]
+        public void JoinedToUSR_USER_GROUPList()
+        {
+            TestDBFacade facade = new TestDBFacade(_DatabaseServerName, _DatabaseName);
+            int USER_ID = InsertUser(facade);
+            int[] USER_GROUP_IDs = { InsertGroup(facade, "JOINED_GROUP1"), InsertGroup(facade, "JOINED_GROUP2") };
+            int[] USER_TO_USER_GROUP_IDs = { InsertLink(facade, USER_ID, USER_GROUP_IDs[0]), InsertLink(facade, USER_ID, USER_GROUP_IDs[1]) };
+
+            BusinessLogicFacade logic = new BusinessLogicFacade(_DatabaseServerName, _DatabaseName);
+            List<USR_USERInfo.JoinedToUSR_USER_GROUP> joined = logic.JoinedToUSR_USER_GROUPList().FindAll(Row => Row.USER_ID == USER_ID);
+            Assert.IsTrue(joined.Count == 2);
+            for (int i = 0; i < 2; i++)
+            {
+                USR_USERInfo.JoinedToUSR_USER_GROUP row = joined.Find(Row => Row.USER_TO_USER_GROUP_ID == USER_TO_USER_GROUP_IDs[i]);
+                Assert.IsTrue(row.USER_NAME == "USER_NAME" && row.EMAIL == "EMAIL");
+                Assert.IsTrue(row.USER_GROUP_ID == USER_GROUP_IDs[i] && row.USER_GROUP == "JOINED_GROUP" + (i + 1));
+            }
+        }
+
+        #endregion
+
+        #region Error paths
+
+        [TestMethod()]
+        public void MissingKeys()
+        {
+            string ErrorMessage = "";
+
+            TestDBFacade facade = new TestDBFacade(_DatabaseServerName, _DatabaseName);
+            USR_USERInfo.TableStructure info1 = new USR_USERInfo.TableStructure();
+            info1.USER_ID = -1;
+            Assert.IsFalse(facade.USR_USERGetRecord(ref info1, ref ErrorMessage));
+            Assert.IsTrue(ErrorMessage != "");
+            ErrorMessage = "";
+            Assert.IsFalse(facade.USR_USERDeleteRecord(-1, ref ErrorMessage));
+            Assert.IsTrue(ErrorMessage != "");
+        }
+
+        [TestMethod()]
+        public void ForeignKeys()
+        {
+            string ErrorMessage = "";
+
+            TestDBFacade facade = new TestDBFacade(_DatabaseServerName, _DatabaseName);
+            int USER_GROUP_ID = InsertGroup(facade, "USER_GROUP");
+            USR_USER_TO_USER_GROUPInfo.TableStructure info1 = new USR_USER_TO_USER_GROUPInfo.TableStructure();
+            info1.USER_ID = -1;
+            info1.USER_GROUP_ID = USER_GROUP_ID;
+            Assert.IsTrue(facade.USR_USER_TO_USER_GROUPInsertAndReadRecord(info1, ref ErrorMessage) == -1);
+            Assert.IsTrue(ErrorMessage != "");
+
+            // Deleting a user deletes its links.
+            int USER_ID = InsertUser(facade);
+            info1.USER_ID = USER_ID;
+            info1.USER_TO_USER_GROUP_ID = InsertLink(facade, USER_ID, USER_GROUP_ID);
+            Assert.IsTrue(facade.USR_USERDeleteRecord(USER_ID, ref ErrorMessage));
+            Assert.IsFalse(facade.USR_USER_TO_USER_GROUPGetRecord(ref info1, ref ErrorMessage));
+        }
+
+        [TestMethod()]
+        public void SQLHelpers()
+        {
+            TestDBFacade facade = new TestDBFacade(_DatabaseServerName, _DatabaseName);
+            string USER_GROUP = "O'Neil " + Guid.NewGuid();
+            Assert.IsTrue(facade.ExecuteSQL("INSERT INTO dbo.USR_USER_GROUP (USER_GROUP) VALUES ('" + facade.DBSTR(USER_GROUP) + "')"));
+            DataSet DS = facade.SQLDS("SELECT USER_GROUP FROM dbo.USR_USER_GROUP WHERE USER_GROUP = '" + facade.DBSTR(USER_GROUP) + "'");
+            Assert.IsTrue(DS.Tables[0].Rows.Count == 1);
+            Assert.IsTrue((string)DS.Tables[0].Rows[0]["USER_GROUP"] == USER_GROUP);
+
+            InsertUser(facade);
+            DataSet DSDotted = facade.GetDS("dbo.USR_USER");
+            Assert.IsTrue(DSDotted.Tables[0].Rows.Count > 0);
+            Assert.IsTrue(DSDotted.Tables[0].Rows.Count == facade.USR_USERGetDS().Tables[0].Rows.Count);
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Inserts a user named USER_NAME with EMAIL and returns its key.
+        /// </summary>
+        private int InsertUser(TestDBFacade facade)
+        {
+            string ErrorMessage = "";
+            USR_USERInfo.TableStructure info1 = new USR_USERInfo.TableStructure();
+            info1.USER_NAME = "USER_NAME";
+            info1.EMAIL = "EMAIL";
+            info1.ACTIVE = true;
+            info1.ENTRY_DATE = DateTime.Now;
+            int iREC_KEY = facade.USR_USERInsertAndReadRecord(info1, ref ErrorMessage);
+            Assert.IsTrue(iREC_KEY > 0, ErrorMessage);
+            return iREC_KEY;
+        }
+
+        private int InsertGroup(TestDBFacade facade, string USER_GROUP)
+        {
+            string ErrorMessage = "";
+            USR_USER_GROUPInfo.TableStructure info1 = new USR_USER_GROUPInfo.TableStructure();
+            info1.USER_GROUP = USER_GROUP;
+            int iREC_KEY = facade.USR_USER_GROUPInsertAndReadRecord(info1, ref ErrorMessage);
+            Assert.IsTrue(iREC_KEY > 0, ErrorMessage);
+            return iREC_KEY;
+        }
+
+        private int InsertLink(TestDBFacade facade, int USER_ID, int USER_GROUP_ID)
+        {
+            string ErrorMessage = "";
+            USR_USER_TO_USER_GROUPInfo.TableStructure info1 = new USR_USER_TO_USER_GROUPInfo.TableStructure();
+            info1.USER_ID = USER_ID;
+            info1.USER_GROUP_ID = USER_GROUP_ID;
+            int iREC_KEY = facade.USR_USER_TO_USER_GROUPInsertAndReadRecord(info1, ref ErrorMessage);
+            Assert.IsTrue(iREC_KEY > 0, ErrorMessage);
+            return iREC_KEY;
+        }
 
         [TestMethod()]
         public void Reflection()
