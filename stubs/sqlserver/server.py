@@ -119,7 +119,8 @@ def b_varchar(text):
     return bytes([len(data) // 2]) + data
 
 
-def us_varchar(data):
+def us_length(data):
+    """Data after its USHORT length in bytes."""
     return struct.pack('<H', len(data)) + data
 
 
@@ -139,14 +140,15 @@ def error(message):
                  + b_varchar('sqlserver stand-in') + b_varchar('') + struct.pack('<i', 1))
 
 
-# Result column kinds: TYPE_INFO, and the encoding of a value that is not NULL.
+# Result column kinds: TYPE_INFO, a NULL, and the encoding of a value that is not NULL.
 COLUMNS = {
-    'int': (b'\x26\x04', lambda value: b'\x04' + struct.pack('<i', int(value))),
-    'bit': (b'\x68\x01', lambda value: b'\x01' + bytes([1 if value else 0])),
-    'float': (b'\x6d\x08', lambda value: b'\x08' + struct.pack('<d', float(value))),
-    'datetime': (b'\x6f\x08', lambda value: b'\x08' + datetime_bytes(str(value))),
-    'varchar': (b'\xa7\x40\x1f' + COLLATION, lambda value: us_varchar(str(value).encode('cp1252', 'replace'))),
-    'nvarchar': (b'\xe7\x40\x1f' + COLLATION, lambda value: us_varchar(str(value).encode('utf-16-le'))),
+    'int': (b'\x26\x04', b'\x00', lambda value: b'\x04' + struct.pack('<i', int(value))),
+    'bit': (b'\x68\x01', b'\x00', lambda value: b'\x01' + bytes([1 if value else 0])),
+    'float': (b'\x6d\x08', b'\x00', lambda value: b'\x08' + struct.pack('<d', float(value))),
+    'datetime': (b'\x6f\x08', b'\x00', lambda value: b'\x08' + datetime_bytes(str(value))),
+    'varchar': (b'\xa7\x40\x1f' + COLLATION, b'\xff\xff',
+                lambda value: us_length(str(value).encode('cp1252', 'replace'))),
+    'nvarchar': (b'\xe7\x40\x1f' + COLLATION, b'\xff\xff', lambda value: us_length(str(value).encode('utf-16-le'))),
 }
 DECLARED = [('INT', 'int'), ('NVARCHAR', 'nvarchar'), ('NCHAR', 'nvarchar'), ('CHAR', 'varchar'),
             ('TEXT', 'varchar'), ('DATE', 'datetime'), ('BIT', 'bit'), ('REAL', 'float'),
@@ -169,8 +171,8 @@ def result_set(names, rows, declared):
     for name, kind in zip(names, kinds):
         out += struct.pack('<IH', 0, 1) + COLUMNS[kind][0] + b_varchar(name)  # flags: nullable
     for row in rows:
-        out += b'\xd1' + b''.join((b'\x00' if kind in ('int', 'bit', 'float', 'datetime') else b'\xff\xff')
-                                  if value is None else COLUMNS[kind][1](value) for kind, value in zip(kinds, row))
+        out += b'\xd1' + b''.join(COLUMNS[kind][1] if value is None else COLUMNS[kind][2](value)
+                                  for kind, value in zip(kinds, row))
     return out
 
 
@@ -335,7 +337,7 @@ class Session(socketserver.BaseRequestHandler):
                     out += done((0x10 if cursor.rowcount >= 0 else 0) | more, max(cursor.rowcount, 0), 0, code)
             except Exception as e:
                 print('error: %s\n  in: %s' % (e, statement), file=sys.stderr, flush=True)
-                return out + error(str(e)) + done(0x02, code=0xFE if in_procedure else 0xFD)
+                return out + error(str(e)) + done(0x02, code=0xFE if in_procedure else code)
         if in_procedure:
             return out + b'\x79' + struct.pack('<i', 0) + done(code=0xFE)
         return out or done()
@@ -374,7 +376,7 @@ class Server(socketserver.ThreadingTCPServer):
         path = os.path.join(self.data_dir, database + '.sqlite3')
         with self.lock:
             new = not os.path.exists(path)
-            db = sqlite3.connect(path, timeout=30, isolation_level=None, check_same_thread=False)
+            db = sqlite3.connect(path, timeout=30, isolation_level=None)
             db.execute('PRAGMA foreign_keys = ON')
             if new:
                 with open(self.schema, encoding='utf-8') as script:
