@@ -34,6 +34,11 @@ namespace System.Data.OleDb
         {
             Connection.Open();
         }
+
+        public void Close()
+        {
+            Connection.Close();
+        }
     }
 
     public class OleDbDataAdapter : IDisposable

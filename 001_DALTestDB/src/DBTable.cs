@@ -232,21 +232,35 @@ namespace DAL.TestDB
         public DataSet SQLDS(string SQL)
         {
             DataSet dttTable = new DataSet();
-            // Assigning the result back to objConn lets later calls reuse the connection that is
-            // now open.
+            // objConn holds the connection while the query runs, and it is closed afterwards,
+            // even when the query fails, so the instance keeps no connection open between calls.
             objConn = OpenConnection();
-            OleDbDataAdapter da = new OleDbDataAdapter(SQL, objConn);
-            da.Fill(dttTable, DefaultTableName);
-            da.Dispose();
+            try
+            {
+                OleDbDataAdapter da = new OleDbDataAdapter(SQL, objConn);
+                da.Fill(dttTable, DefaultTableName);
+                da.Dispose();
+            }
+            finally
+            {
+                objConn.Close();
+            }
             return dttTable;
         }
         public bool ExecuteSQL(string SQL)
         {
             objConn = OpenConnection();
-            OleDbCommand cmd = new OleDbCommand(SQL, objConn);
-            cmd.CommandType = CommandType.Text;
-            cmd.ExecuteNonQuery();
-            cmd.Dispose();
+            try
+            {
+                OleDbCommand cmd = new OleDbCommand(SQL, objConn);
+                cmd.CommandType = CommandType.Text;
+                cmd.ExecuteNonQuery();
+                cmd.Dispose();
+            }
+            finally
+            {
+                objConn.Close();
+            }
             return true;
         }
         #endregion

@@ -286,6 +286,10 @@ namespace DAL.TestDBTest
             DataSet DS = facade.SQLDS("SELECT USER_GROUP FROM dbo.USR_USER_GROUP WHERE USER_GROUP = '" + facade.DBSTR(USER_GROUP) + "'");
             Assert.IsTrue(DS.Tables[0].Rows.Count == 1);
             Assert.IsTrue((string)DS.Tables[0].Rows[0]["USER_GROUP"] == USER_GROUP);
+            // Each helper gives its connection back when it is done, even when the SQL fails.
+            Assert.IsTrue(facade.objConn.State == ConnectionState.Closed);
+            try { facade.ExecuteSQL("SELECT * FROM dbo.NO_SUCH_TABLE"); } catch (Exception) { }
+            Assert.IsTrue(facade.objConn.State == ConnectionState.Closed);
 
             InsertUser(facade);
             DataSet DSDotted = facade.GetDS("dbo.USR_USER");
