@@ -18,7 +18,7 @@ namespace UI.MyApplication
         }
 
         public static readonly DependencyProperty USER_GROUP2Property =
-            DependencyProperty.Register("USER_GROUP2", typeof(string), typeof(Item), new UIPropertyMetadata(""));
+            DependencyProperty.Register("USER_GROUP2", typeof(string), typeof(USER_GROUPItem), new UIPropertyMetadata(""));
         #endregion
         #region USER_GROUP_ID2 dependency property
         public int USER_GROUP_ID2
@@ -28,7 +28,7 @@ namespace UI.MyApplication
         }
 
         public static readonly DependencyProperty USER_GROUP_ID2Property =
-            DependencyProperty.Register("USER_GROUP_ID2", typeof(int), typeof(Item), new UIPropertyMetadata(0));
+            DependencyProperty.Register("USER_GROUP_ID2", typeof(int), typeof(USER_GROUPItem), new UIPropertyMetadata(0));
         #endregion
         public USER_GROUPItem(string uSER_GROUP, int uSER_GROUP_ID)
         {
@@ -161,6 +161,7 @@ namespace UI.MyApplication
                     if (facade.USR_USERGetRecord(ref Urtabstruct, ref Message))
                     {
                         Urtabstruct.USER_NAME = myItem.USER_NAME;
+                        Urtabstruct.EMAIL = myItem.EMAIL;
                         if (!facade.USR_USERUpdateRecord(Urtabstruct, ref Message))
                         {
                             Message = "Unable to update USER_ID =" + myItem.USER_ID.ToString() + " " + Message;
