@@ -18,7 +18,7 @@ echo "WORKGROUP:$(id -un):secret" > "$work/ntlm_user"
 export NTLM_USER_FILE=$work/ntlm_user
 export TESTDB_SERVER=127.0.0.1
 
-python3 "$here/server.py" "$data" "$here/../../001_DALTestDB/TestDB.sql" > "$work/server.log" 2>&1 &
+python3 "$here/server.py" "$data" "$here/../../DAL.TestDB/TestDB.sql" > "$work/server.log" 2>&1 &
 pid=$!
 for _ in $(seq 100); do
   grep -q '^listening' "$work/server.log" && break

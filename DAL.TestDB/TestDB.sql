@@ -1,4 +1,4 @@
--- The TestDB schema for SQL Server, from the LINQ to SQL mapping in src/Designer.cs.
+-- The TestDB schema for SQL Server, from the LINQ to SQL mapping in Designer.cs.
 CREATE TABLE dbo.USR_USER (
     USER_ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     USER_NAME varchar(50) NULL,
