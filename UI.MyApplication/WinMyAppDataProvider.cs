@@ -108,8 +108,6 @@ namespace UI.MyApplication
 
         private void MakeData()
         {
-            var s = new Singleton();
-
             if (_myCollection.Count > 0)
                 _myCollection.Clear();
 
@@ -129,16 +127,14 @@ namespace UI.MyApplication
                 Singleton singletonInstance = Singleton.Instance();
                 string DatabaseName = singletonInstance.DatabaseName;
                 string DatabaseServerName = singletonInstance.DatabaseServerName;
-                var F = new SOLTEDOR.BusinessLogic.BusinessLogicFacade(DatabaseServerName, DatabaseName);
+                var facade = new SOLTEDOR.BusinessLogic.BusinessLogicFacade(DatabaseServerName, DatabaseName);
 
-                List<USR_USER_GROUPInfo.TableStructure> Users = new List<USR_USER_GROUPInfo.TableStructure>();
-                Users = F.USR_USER_GROUPInfoList();
-                for (int i = 0; i < Users.Count; i++)
+                List<USR_USER_GROUPInfo.TableStructure> UserGroups = facade.USR_USER_GROUPInfoList();
+                for (int i = 0; i < UserGroups.Count; i++)
                 {
-                    _myUserGroupCollection.Add(new USER_GROUPItem(Users[i].USER_GROUP, Users[i].USER_GROUP_ID));
+                    _myUserGroupCollection.Add(new USER_GROUPItem(UserGroups[i].USER_GROUP, UserGroups[i].USER_GROUP_ID));
                 }
-                List<USR_USERInfo.JoinedToUSR_USER_GROUP> JUsers = new System.Collections.Generic.List<USR_USERInfo.JoinedToUSR_USER_GROUP>();
-                JUsers = F.JoinedToUSR_USER_GROUPList();
+                List<USR_USERInfo.JoinedToUSR_USER_GROUP> JUsers = facade.JoinedToUSR_USER_GROUPList();
                 for (int i = 0; i < JUsers.Count; i++)
                 {
                     _myCollection.Add(new Item(JUsers[i].USER_NAME, JUsers[i].USER_ID, JUsers[i].EMAIL, JUsers[i].USER_GROUP_ID, JUsers[i].USER_TO_USER_GROUP_ID));
