@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using UTILS.TestDB;
-using MsDataTable = System.Data.DataTable;
 using System.Reflection;
 using System.Net;
 namespace DAL.TestDB
@@ -35,7 +34,6 @@ namespace DAL.TestDB
             // access to the database.
             ConnectionStr = "Provider=sqloledb;workstation id='" + strHostName +
                                   "';packet size=4096;integrated security=SSPI" +
-                "" +
                 ";data source='" + DatabaseServerName + "';persist security info=False;" +
                                 "initial catalog=" + DatabaseName;
             LinqConnectionStr = "Data Source=" + DatabaseServerName + ";Initial Catalog=" + DatabaseName + ";Integrated Security=True";
@@ -269,8 +267,7 @@ namespace DAL.TestDB
 		    {
             // A name such as dbo.USR_USER becomes [dbo].[USR_USER].
             string SQL = "SELECT * FROM " + QuoteTableName(TableName) + " ";
-            DataSet ds = new DataSet();
-		        ds = SQLDS(SQL);
+            DataSet ds = SQLDS(SQL);
 		        return ds;
 		    }
         /// <summary> 
