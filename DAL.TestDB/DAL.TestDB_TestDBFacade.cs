@@ -82,14 +82,14 @@ namespace DAL.TestDB
             {
                 TestDB_UsrTablesDataContext TestDB = new TestDB_UsrTablesDataContext();
                 TestDB.Connection.ConnectionString = LinqConnectionStr;
-                int RecordID = (int)USR_USERRow.USER_ID;
+                int RecordID = USR_USERRow.USER_ID;
                 // Single throws when no row or more than one row matches RecordID. The catch
                 // reports both cases as false with the exception text.
                 var USR_USERSQL = (from Something in TestDB.USR_USERs
                                    where Something.USER_ID == RecordID
                                    select Something).Single();
                 // The caller's structure is filled in place. Only USER_ID needs to be set on
-                // input, and it is cast to int for the lookup.
+                // input.
                 if (ConvertLinqToTableStructure(USR_USERSQL, USR_USERRow, ref Message) == false)
                     return false;
             }
@@ -109,7 +109,7 @@ namespace DAL.TestDB
 
                 TestDB_UsrTablesDataContext TestDB = new TestDB_UsrTablesDataContext();
                 TestDB.Connection.ConnectionString = LinqConnectionStr;
-                int RecordID = (int)USR_USERRow.USER_ID;
+                int RecordID = USR_USERRow.USER_ID;
                 var USR_USERSQL = (from Something in TestDB.USR_USERs
                                    where Something.USER_ID == RecordID
                                    select Something).Single();
@@ -207,8 +207,7 @@ namespace DAL.TestDB
         {
             // This must match the table name exactly, because it is the only thing GetDS receives.
             string command = "USR_USER";
-            DataSet Myds = new DataSet();
-            Myds = GetDS(command);
+            DataSet Myds = GetDS(command);
             return Myds;
         }
 
@@ -293,7 +292,7 @@ namespace DAL.TestDB
             {
                 TestDB_UsrTablesDataContext TestDB = new TestDB_UsrTablesDataContext();
                 TestDB.Connection.ConnectionString = LinqConnectionStr;
-                int RecordID = (int)USR_USER_GROUPRow.USER_GROUP_ID;
+                int RecordID = USR_USER_GROUPRow.USER_GROUP_ID;
                 // Zero or several matches make Single throw, which is reported as false.
                 var USR_USER_GROUPSQL = (from Something in TestDB.USR_USER_GROUPs
                                          where Something.USER_GROUP_ID == RecordID
@@ -317,7 +316,7 @@ namespace DAL.TestDB
 
                 TestDB_UsrTablesDataContext TestDB = new TestDB_UsrTablesDataContext();
                 TestDB.Connection.ConnectionString = LinqConnectionStr;
-                int RecordID = (int)USR_USER_GROUPRow.USER_GROUP_ID;
+                int RecordID = USR_USER_GROUPRow.USER_GROUP_ID;
                 var USR_USER_GROUPSQL = (from Something in TestDB.USR_USER_GROUPs
                                          where Something.USER_GROUP_ID == RecordID
                                          select Something).Single();
@@ -404,8 +403,7 @@ namespace DAL.TestDB
         public DataSet USR_USER_GROUPGetDS()
         {
             string command = "USR_USER_GROUP";
-            DataSet Myds = new DataSet();
-            Myds = GetDS(command);
+            DataSet Myds = GetDS(command);
             return Myds;
         }
 
@@ -467,7 +465,7 @@ namespace DAL.TestDB
             {
                 TestDB_UsrTablesDataContext TestDB = new TestDB_UsrTablesDataContext();
                 TestDB.Connection.ConnectionString = LinqConnectionStr;
-                int RecordID = (int)USR_USER_TO_USER_GROUPRow.USER_TO_USER_GROUP_ID;
+                int RecordID = USR_USER_TO_USER_GROUPRow.USER_TO_USER_GROUP_ID;
                 // Single throws on zero or duplicate matches, and this is reported as false.
                 var USR_USER_TO_USER_GROUPSQL = (from Something in TestDB.USR_USER_TO_USER_GROUPs
                                                  where Something.USER_TO_USER_GROUP_ID == RecordID
@@ -491,7 +489,7 @@ namespace DAL.TestDB
 
                 TestDB_UsrTablesDataContext TestDB = new TestDB_UsrTablesDataContext();
                 TestDB.Connection.ConnectionString = LinqConnectionStr;
-                int RecordID = (int)USR_USER_TO_USER_GROUPRow.USER_TO_USER_GROUP_ID;
+                int RecordID = USR_USER_TO_USER_GROUPRow.USER_TO_USER_GROUP_ID;
                 var USR_USER_TO_USER_GROUPSQL = (from Something in TestDB.USR_USER_TO_USER_GROUPs
                                                  where Something.USER_TO_USER_GROUP_ID == RecordID
                                                  select Something).Single();
@@ -575,8 +573,7 @@ namespace DAL.TestDB
         public DataSet USR_USER_TO_USER_GROUPGetDS()
         {
             string command = "USR_USER_TO_USER_GROUP";
-            DataSet Myds = new DataSet();
-            Myds = GetDS(command);
+            DataSet Myds = GetDS(command);
             return Myds;
         }
 
