@@ -63,10 +63,9 @@ namespace DAL.TestDBTest
             info1.ACTIVE = true;
             info1.ENTRY_DATE = DateTime.Now;
             Assert.IsTrue(facade.USR_USERInsertRecord(info1, ref ErrorMessage));
-            int iREC_KEY = 0;
             // This inserts a second user row with the same values, so each run leaves the row from
             // the line above behind and only the second row is deleted later.
-            iREC_KEY = facade.USR_USERInsertAndReadRecord(info1, ref ErrorMessage);
+            int iREC_KEY = facade.USR_USERInsertAndReadRecord(info1, ref ErrorMessage);
             Assert.IsTrue(iREC_KEY > 0);
             // The key must be set before GetRecord, because the read is done by USER_ID and
             // overwrites info1 in place through the ref argument.
@@ -90,8 +89,7 @@ namespace DAL.TestDBTest
             // Only the row whose key came back from InsertAndReadRecord is removed here.
             Assert.IsTrue(facade.USR_USERDeleteRecord(info1.USER_ID, ref ErrorMessage));
 
-            DataSet DS = new DataSet();
-            DS = facade.USR_USERGetDS();
+            DataSet DS = facade.USR_USERGetDS();
             // This runs after the delete, so it only passes while rows left by earlier inserts,
             // including the first insert of each run, remain in the table.
             Assert.IsTrue(DS.Tables[0].Rows.Count > 0);
@@ -128,10 +126,9 @@ namespace DAL.TestDBTest
             USR_USER_GROUPInfo.TableStructure info1 = new USR_USER_GROUPInfo.TableStructure();
             info1.USER_GROUP = "USER_GROUP";
             Assert.IsTrue(facade.USR_USER_GROUPInsertRecord(info1, ref ErrorMessage));
-            int iREC_KEY = 0;
             // As with users, the group is inserted twice and only this second row is deleted, so
             // one group row stays behind after every run.
-            iREC_KEY = facade.USR_USER_GROUPInsertAndReadRecord(info1, ref ErrorMessage);
+            int iREC_KEY = facade.USR_USER_GROUPInsertAndReadRecord(info1, ref ErrorMessage);
             Assert.IsTrue(iREC_KEY > 0);
             info1.USER_GROUP_ID = iREC_KEY;
             Assert.IsTrue(facade.USR_USER_GROUPGetRecord(ref info1, ref ErrorMessage));
@@ -150,8 +147,7 @@ namespace DAL.TestDBTest
 
             Assert.IsTrue(facade.USR_USER_GROUPDeleteRecord(info1.USER_GROUP_ID, ref ErrorMessage));
 
-            DataSet DS = new DataSet();
-            DS = facade.USR_USER_GROUPGetDS();
+            DataSet DS = facade.USR_USER_GROUPGetDS();
             // Passes only while some group row survives the delete above, such as the one from the
             // first insert.
             Assert.IsTrue(DS.Tables[0].Rows.Count > 0);
@@ -350,9 +346,8 @@ namespace DAL.TestDBTest
             info2.USER_NAME = "USER_NAME2";
             info2.EMAIL = "EMAIL";
 
-            // ConvertInfoToInfo is called with info1 first and info2 second, yet the assert
-            // expects info1 to end up with info2's USER_NAME, so the copy runs from the second
-            // argument into the first. EMAIL is the same in both and proves nothing.
+            // ConvertInfoToInfo copies its first argument into its second, so info2 ends up with
+            // info1's USER_NAME. EMAIL is the same in both and proves nothing.
             Assert.IsTrue(facade.ConvertInfoToInfo(info1, info2, ref ErrorMessage));
             Assert.IsTrue(info1.USER_NAME == info2.USER_NAME);
         }
